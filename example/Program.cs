@@ -65,6 +65,7 @@ static class Program
 		if (g.tag != "Untagged") sb.Append(" #" + g.tag);
 		Vector3 p = g.transform.position;
 		sb.AppendFormat(CultureInfo.InvariantCulture, " ({0:0.#}, {1:0.#})", p.x, p.y);
+		if (g.transform.localScale.x != 1) sb.AppendFormat(CultureInfo.InvariantCulture, " scale={0:0.##}", g.transform.localScale.x);
 		if (g.GetComponent<Text>() is Text text) sb.Append(" text=\"" + text.text.Replace("\n", "\\n") + "\"");
 		if (g.GetComponent<Slider>() is Slider slider) sb.AppendFormat(CultureInfo.InvariantCulture, " slider={0:0.##}/{1:0.##}", slider.value, slider.maxValue);
 		if (g.GetComponent<Graphic>() is Graphic image && !(image is Text))

@@ -347,7 +347,7 @@ public class EventManager : MonoBehaviour {
 		if (!isOrder() && 0 < TextRoleState) {
 			// The line keeps widening while the holder is narrower than the text; 1500 units per
 			// second of game time.
-			if (NowLineWidth == 0 || EndTextRT.rect.width <= EndLineRT.rect.width) {
+			if (NowLineWidth == 0 || EndTextRT.rect.width < EndLineRT.rect.width) {
 				NowLineWidth += 1500 * GameManager.dtime();
 				EndTextRT.sizeDelta = new Vector2(NowLineWidth, 100f);
 
@@ -628,7 +628,7 @@ public class EventManager : MonoBehaviour {
 			string objectname = getOrderID(0);
 			string isactive = getOrderID(1);
 			int _isactive = int.Parse(isactive);
-			GameObject ActiveObject = GameObjectExtensions.FindDeep(GM.BaseCanvas, objectname);
+			GameObject ActiveObject = GameObjectExtensions.FindDeep(GM.BaseCanvas, objectname, true);
 			if (_isactive == 0) {
 				ActiveObject.SetActive(false);
 			} else {
@@ -638,7 +638,7 @@ public class EventManager : MonoBehaviour {
 			string objectname = getOrderID(0);
 			string isactive = getOrderID(1);
 			int _isactive = int.Parse(isactive);
-			GameObject ActiveObject = GameObjectExtensions.FindDeep(GM.BaseCanvas, "Image_Text"+objectname);
+			GameObject ActiveObject = GameObjectExtensions.FindDeep(GM.BaseCanvas, "Image_Text"+objectname, true);
 			if (_isactive == 0) {
 				ActiveObject.SetActive(false);
 			} else {
@@ -663,36 +663,36 @@ public class EventManager : MonoBehaviour {
 			holdCounter = 5;
 			setDoRead(false);
 		} else if (isOrder("TutorialIn")) {
-			GameObject TutorialObject = GameObjectExtensions.FindDeep(GM.BaseCanvas, "Tutorial");
+			GameObject TutorialObject = GameObjectExtensions.FindDeep(GM.BaseCanvas, "Tutorial", true);
 			TutorialObject.SetActive(true);
-			GameObjectExtensions.FindDeep(TutorialObject, "TutorialFlameA").SetActive(false);
-			GameObjectExtensions.FindDeep(TutorialObject, "TutorialFlameB").SetActive(false);
-			GameObjectExtensions.FindDeep(TutorialObject, "TutorialFlameC").SetActive(false);
-			GameObjectExtensions.FindDeep(TutorialObject, "TutorialFlame1").SetActive(false);
-			GameObjectExtensions.FindDeep(TutorialObject, "TutorialFlame2").SetActive(false);
-			GameObjectExtensions.FindDeep(TutorialObject, "TutorialFlame3").SetActive(false);
-			GameObjectExtensions.FindDeep(TutorialObject, "TutorialFlame4").SetActive(false);
-			GameObjectExtensions.FindDeep(TutorialObject, "TutorialFlame5").SetActive(false);
-			GameObjectExtensions.FindDeep(TutorialObject, "TutorialFlame6").SetActive(false);
-			GameObjectExtensions.FindDeep(TutorialObject, "TutorialFlame7").SetActive(false);
+			GameObjectExtensions.FindDeep(TutorialObject, "TutorialFlameA", true).SetActive(false);
+			GameObjectExtensions.FindDeep(TutorialObject, "TutorialFlameB", true).SetActive(false);
+			GameObjectExtensions.FindDeep(TutorialObject, "TutorialFlameC", true).SetActive(false);
+			GameObjectExtensions.FindDeep(TutorialObject, "TutorialFlame1", true).SetActive(false);
+			GameObjectExtensions.FindDeep(TutorialObject, "TutorialFlame2", true).SetActive(false);
+			GameObjectExtensions.FindDeep(TutorialObject, "TutorialFlame3", true).SetActive(false);
+			GameObjectExtensions.FindDeep(TutorialObject, "TutorialFlame4", true).SetActive(false);
+			GameObjectExtensions.FindDeep(TutorialObject, "TutorialFlame5", true).SetActive(false);
+			GameObjectExtensions.FindDeep(TutorialObject, "TutorialFlame6", true).SetActive(false);
+			GameObjectExtensions.FindDeep(TutorialObject, "TutorialFlame7", true).SetActive(false);
 		} else if (isOrder("TutorialOut")) {
-			GameObject TutorialObject = GameObjectExtensions.FindDeep(GM.BaseCanvas, "Tutorial");
+			GameObject TutorialObject = GameObjectExtensions.FindDeep(GM.BaseCanvas, "Tutorial", true);
 			TutorialObject.SetActive(false);
-			GameObjectExtensions.FindDeep(TutorialObject, "TutorialFlameA").SetActive(false);
-			GameObjectExtensions.FindDeep(TutorialObject, "TutorialFlameB").SetActive(false);
-			GameObjectExtensions.FindDeep(TutorialObject, "TutorialFlameC").SetActive(false);
-			GameObjectExtensions.FindDeep(TutorialObject, "TutorialFlame1").SetActive(false);
-			GameObjectExtensions.FindDeep(TutorialObject, "TutorialFlame2").SetActive(false);
-			GameObjectExtensions.FindDeep(TutorialObject, "TutorialFlame3").SetActive(false);
-			GameObjectExtensions.FindDeep(TutorialObject, "TutorialFlame4").SetActive(false);
-			GameObjectExtensions.FindDeep(TutorialObject, "TutorialFlame5").SetActive(false);
-			GameObjectExtensions.FindDeep(TutorialObject, "TutorialFlame6").SetActive(false);
-			GameObjectExtensions.FindDeep(TutorialObject, "TutorialFlame7").SetActive(false);
+			GameObjectExtensions.FindDeep(TutorialObject, "TutorialFlameA", true).SetActive(false);
+			GameObjectExtensions.FindDeep(TutorialObject, "TutorialFlameB", true).SetActive(false);
+			GameObjectExtensions.FindDeep(TutorialObject, "TutorialFlameC", true).SetActive(false);
+			GameObjectExtensions.FindDeep(TutorialObject, "TutorialFlame1", true).SetActive(false);
+			GameObjectExtensions.FindDeep(TutorialObject, "TutorialFlame2", true).SetActive(false);
+			GameObjectExtensions.FindDeep(TutorialObject, "TutorialFlame3", true).SetActive(false);
+			GameObjectExtensions.FindDeep(TutorialObject, "TutorialFlame4", true).SetActive(false);
+			GameObjectExtensions.FindDeep(TutorialObject, "TutorialFlame5", true).SetActive(false);
+			GameObjectExtensions.FindDeep(TutorialObject, "TutorialFlame6", true).SetActive(false);
+			GameObjectExtensions.FindDeep(TutorialObject, "TutorialFlame7", true).SetActive(false);
 		} else if (isOrder("TutorialFlame")) {
 			string objectname = getOrderID(0);
 			string isactive = getOrderID(1);
 			int _isactive = int.Parse(isactive);
-			GameObject ActiveObject = GameObjectExtensions.FindDeep(GM.BaseCanvas, "TutorialFlame"+objectname);
+			GameObject ActiveObject = GameObjectExtensions.FindDeep(GM.BaseCanvas, "TutorialFlame"+objectname, true);
 			if (_isactive == 0) {
 				ActiveObject.SetActive(false);
 			} else {
@@ -707,12 +707,12 @@ public class EventManager : MonoBehaviour {
 			// A value of 0 hides the object and continues at once; any other value starts the
 			// upward move and blocks reading until it ends.
 			if (_isactive == 0) {
-				MoveObject = GameObjectExtensions.FindDeep(GM.BaseCanvas, objectname);
+				MoveObject = GameObjectExtensions.FindDeep(GM.BaseCanvas, objectname, true);
 				MoveState = 0;
 				MoveObject.SetActive(false);
 				setDoRead(true);
 			} else {
-				MoveObject = GameObjectExtensions.FindDeep(GM.BaseCanvas, objectname);
+				MoveObject = GameObjectExtensions.FindDeep(GM.BaseCanvas, objectname, true);
 				MoveObject.SetActive(true);
 				MoveState = 1;
 				setDoRead(false);

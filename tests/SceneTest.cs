@@ -1,5 +1,8 @@
 using System;
+using System.IO;
+using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -7,17 +10,71 @@ using Xunit;
 /// <summary>Each test starts on a freshly loaded main scene and ends with no script exception.</summary>
 public abstract class SceneTest : IDisposable
 {
+	protected readonly StringWriter Log = new StringWriter();
+
 	protected SceneTest()
 	{
-		Driver.Out = null;
+		Game.mode = 0;
+		Driver.Out = Log;
 		Driver.Errors.Clear();
 		Driver.LoadScene(1);
 	}
-
-	protected static GameManager GM { get { return GameObject.Find("GameManager").GetComponent<GameManager>(); } }
 
 	public void Dispose()
 	{
 		Assert.Empty(Driver.Errors);
 	}
+
+	protected static GameManager GM { get { return GameObject.Find("GameManager").GetComponent<GameManager>(); } }
+
+	protected static GameObject Find(string name, int n = 0)
+	{
+		GameObject g = Driver.Find(name, n);
+		Assert.True(g != null, "no active " + name);
+		return g;
+	}
+
+	protected static string TextOf(string name, int n = 0) { return Find(name, n).GetComponent<Text>().text; }
+
+	/// <summary>A left click on the object, as the example's click NAME.</summary>
+	protected static void Click(GameObject g)
+	{
+		Driver.Enter(g);
+		Driver.Down();
+		Driver.Up();
+	}
+
+	protected static bool EventShown { get { return GameObject.Find("Window_Event").transform.FindChild("Canvas").gameObject.activeSelf; } }
+
+	/// <summary>Clicks through the running event script until its window closes.</summary>
+	protected static void PlayEvent()
+	{
+		for (int i = 0; i < 60 && EventShown; i++)
+		{
+			Driver.Frame(30);
+			Driver.Exit();
+			Driver.Down();
+			Driver.Up();
+		}
+		Driver.Frame(30);
+		Assert.False(EventShown);
+	}
+
+	protected static void StartRound()
+	{
+		Click(Find("Button_Start"));
+		PlayEvent();
+	}
+
+	/// <summary>Plays frames until the condition holds; fails past the limit.</summary>
+	protected static void FrameUntil(Func<bool> condition, int limit = 3000)
+	{
+		for (int i = 0; !condition(); i++)
+		{
+			Assert.True(i < limit, "condition not met in " + limit + " frames");
+			Driver.Frame();
+		}
+	}
+
+	protected static string Caution { get { return string.Join("|", Find("CautionSpot").GetComponentsInChildren<Text>(false).Select(t => t.text)); } }
 }
