@@ -123,7 +123,7 @@ namespace UnityEngine.SceneManagement
 
 		static bool Serializable(Type t)
 		{
-			return t.IsClass && t.IsSerializable && !typeof(Object).IsAssignableFrom(t) && t != typeof(string) && t.GetConstructor(Type.EmptyTypes) != null;
+			return t.IsClass && t.IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(t) && t != typeof(string) && t.GetConstructor(Type.EmptyTypes) != null;
 		}
 
 		/// <summary>As Unity's serializer does: every null public field of a [Serializable] class type, and null elements of such arrays, get a new instance.</summary>
