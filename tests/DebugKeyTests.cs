@@ -61,7 +61,7 @@ public class DebugKeyTests : SceneTest
 		Assert.Contains(sign, Log.ToString() + (Driver.Find("Textline") ? Find("Textline").GetComponent<UnityEngine.UI.Text>().text : ""));
 		if (key != KeyCode.P) return;
 		PlayEvent();
-		Assert.True(GameObject.Find("Image_Staff") == null && GameObject.Find("Ceremony").transform.FindChild("Canvas").gameObject.activeSelf == false);
+		Assert.True(GameObject.Find("Image_Staff") == null && !Canvas("Ceremony").activeSelf);
 		Assert.True(Find("BaseCanvas").FindDeep("Image_Staff", true).transform.position.y > 510);
 	}
 }

@@ -6,14 +6,12 @@ using Xunit;
 /// <summary>Game over, the boss battle, the clear and the System window.</summary>
 public class EndingTests : SceneTest
 {
-	static GameObject SystemCanvas(string window) { return GameObject.Find(window).transform.FindChild("Canvas").gameObject; }
-
 	/// <summary>Clicks through the game-over text until System_Retry holds the event; returns the text's first line.</summary>
 	static string UntilRetryWindow()
 	{
 		FrameUntil(() => Driver.Find("Textline") != null, 300);
 		string text = TextOf("Textline");
-		for (int i = 0; i < 10 && !SystemCanvas("System_Retry").activeSelf; i++)
+		for (int i = 0; i < 10 && !Canvas("System_Retry").activeSelf; i++)
 		{
 			Driver.Frame(40);
 			Driver.Exit();
@@ -21,7 +19,7 @@ public class EndingTests : SceneTest
 			Driver.Up();
 		}
 		Driver.Frame(30);
-		Assert.True(SystemCanvas("System_Retry").activeSelf);
+		Assert.True(Canvas("System_Retry").activeSelf);
 		return text;
 	}
 
@@ -41,7 +39,7 @@ public class EndingTests : SceneTest
 		Driver.Down(1);
 		Driver.Up(1);
 		Driver.Frame(30);
-		Assert.True(SystemCanvas("System_Retry").activeSelf);
+		Assert.True(Canvas("System_Retry").activeSelf);
 
 		Click(Find("Button_Retry"));
 		Assert.True(innocent == null);
@@ -146,7 +144,7 @@ public class BossTests : SceneTest
 
 public class SystemWindowTests : SceneTest
 {
-	static bool Open { get { return GameObject.Find("System_List").transform.FindChild("Canvas").gameObject.activeSelf; } }
+	static bool Open { get { return Canvas("System_List").activeSelf; } }
 
 	static void OpenSystem()
 	{

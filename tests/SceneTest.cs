@@ -44,7 +44,10 @@ public abstract class SceneTest : IDisposable
 		Driver.Up();
 	}
 
-	protected static bool EventShown { get { return GameObject.Find("Window_Event").transform.FindChild("Canvas").gameObject.activeSelf; } }
+	/// <summary>The Canvas child of a root window, shown or not.</summary>
+	protected static GameObject Canvas(string window) { return GameObject.Find(window).transform.FindChild("Canvas").gameObject; }
+
+	protected static bool EventShown { get { return Canvas("Window_Event").activeSelf; } }
 
 	/// <summary>Clicks through the running event script until its window closes.</summary>
 	protected static void PlayEvent()
