@@ -11,14 +11,7 @@ public class EndingTests : SceneTest
 	{
 		FrameUntil(() => Driver.Find("Textline") != null, 300);
 		string text = TextOf("Textline");
-		for (int i = 0; i < 10 && !Canvas("System_Retry").activeSelf; i++)
-		{
-			Driver.Frame(40);
-			Driver.Exit();
-			Driver.Down();
-			Driver.Up();
-		}
-		Driver.Frame(30);
+		ClickThrough(() => Canvas("System_Retry").activeSelf, 40, 10);
 		Assert.True(Canvas("System_Retry").activeSelf);
 		return text;
 	}

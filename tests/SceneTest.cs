@@ -49,17 +49,23 @@ public abstract class SceneTest : IDisposable
 
 	protected static bool EventShown { get { return Canvas("Window_Event").activeSelf; } }
 
-	/// <summary>Clicks through the running event script until its window closes.</summary>
-	protected static void PlayEvent()
+	/// <summary>Clicks on no object every `wait` frames, at most `limit` times, until done; then plays 30 frames.</summary>
+	protected static void ClickThrough(Func<bool> done, int wait, int limit)
 	{
-		for (int i = 0; i < 60 && EventShown; i++)
+		for (int i = 0; i < limit && !done(); i++)
 		{
-			Driver.Frame(30);
+			Driver.Frame(wait);
 			Driver.Exit();
 			Driver.Down();
 			Driver.Up();
 		}
 		Driver.Frame(30);
+	}
+
+	/// <summary>Clicks through the running event script until its window closes.</summary>
+	protected static void PlayEvent()
+	{
+		ClickThrough(() => !EventShown, 30, 60);
 		Assert.False(EventShown);
 	}
 
