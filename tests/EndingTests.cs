@@ -93,6 +93,7 @@ public class BossTests : SceneTest
 
 		Assert.Equal(2, GM.sceneID);
 		Assert.Null(Driver.Find("Panel_Rumor"));
+		Assert.Equal(new[] { witch }, GameObject.FindGameObjectsWithTag("Woman_Face"));
 		Assert.NotNull(Driver.Find("Image_Snake"));
 		Assert.Equal("battle000", SoundManager.Instance.GetComponent<AudioSource>().clip.name);
 		GameObject[] targets = Enumerable.Range(0, 4).Select(n => Find("Target(Clone)", n)).ToArray();
