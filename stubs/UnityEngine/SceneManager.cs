@@ -108,10 +108,14 @@ namespace UnityEngine.SceneManagement
 			return g;
 		}
 
+		static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
+
+		// Looked up once a name: every prefab instance builds its components again.
 		static Type FindType(string name)
 		{
+			if (types.TryGetValue(name, out Type found)) return found;
 			var assemblies = AppDomain.CurrentDomain.GetAssemblies().Concat(new[] { Assembly.Load("Game") });
-			return assemblies.Select(a => a.GetTypes().FirstOrDefault(t => t.Name == name && typeof(Component).IsAssignableFrom(t))).First(t => t != null);
+			return types[name] = assemblies.Select(a => a.GetTypes().FirstOrDefault(t => t.Name == name && typeof(Component).IsAssignableFrom(t))).First(t => t != null);
 		}
 
 		static IEnumerable<FieldInfo> Fields(Type type)
