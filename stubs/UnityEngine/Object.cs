@@ -126,7 +126,7 @@ namespace UnityEngine
 		/// <summary>Only active objects are found.</summary>
 		public static GameObject Find(string name)
 		{
-			return Driver.objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
+			return Driver.Find(name);
 		}
 
 		public static GameObject[] FindGameObjectsWithTag(string tag)
