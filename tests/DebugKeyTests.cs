@@ -5,10 +5,8 @@ using Xunit;
 /// <summary>With Game.mode 1, set before the scene loads, the keys that HomeManager.Update reads act.</summary>
 public class DebugKeyTests : SceneTest
 {
-	public DebugKeyTests()
+	public DebugKeyTests() : base(1)
 	{
-		Game.mode = 1;
-		Driver.LoadScene(1);
 		StartRound();
 	}
 

@@ -12,9 +12,12 @@ public abstract class SceneTest : IDisposable
 {
 	protected readonly StringWriter Log = new StringWriter();
 
-	protected SceneTest()
+	protected SceneTest() : this(0) { }
+
+	/// <summary>Sets Game.mode before the scene loads.</summary>
+	protected SceneTest(int mode)
 	{
-		Game.mode = 0;
+		Game.mode = mode;
 		Driver.Out = Log;
 		Driver.Errors.Clear();
 		Driver.LoadScene(1);
