@@ -119,9 +119,9 @@ public class Bubble : MonoBehaviour,IPointerEnterHandler,IPointerExitHandler
 			Destroy (this.gameObject);
 		}
 		//徐々に減速
-		if(1.2f < dir.x)
+		if(1.2f < Mathf.Abs(dir.x))
 			dir.x *= G;
-		if(1.2f < dir.y)
+		if(1.2f < Mathf.Abs(dir.y))
 			dir.y *= G;
 		//バウンド
 		if(pos.y <= top){

@@ -182,8 +182,8 @@ public class EventManager : MonoBehaviour {
 		// コメント時または、終了時にスルーする処理
 		for(int i=0; i<256; ) {
 			// 最初の文字
-			if (sLine[0] == '#') {
-				// #だったら
+			if (sLine.Length == 0 || sLine[0] == '#') {
+				// 空行か#だったら
 				stArrayIndex++;
 				sLine = stArrayData[ stArrayIndex ];
 				continue;

@@ -574,14 +574,14 @@ public class GameManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Swaps each slot with a slot chosen at random from the whole deck. The result is always a
-    /// permutation of the input.
+    /// Swaps each slot with a slot chosen at random from itself and the slots after it, so every
+    /// permutation of the input is equally likely.
     /// </summary>
     public void Shuffle(int[] deck)
     {
 		for (int i = 0; i < deck.Length; i++) {
 			var tmp = deck [i];
-			var r = UnityEngine.Random.Range (0, deck.Length);
+			var r = UnityEngine.Random.Range (i, deck.Length);
 			deck [i] = deck [r];
 			deck [r] = tmp;
         }

@@ -399,8 +399,8 @@ public class HomeManager : SceneController
         GM.PointerEffect.transform.SetPositionY(GM.WorldPos.y);
         if (GM.WorldPos.x > 280) GM.PointerEffect.transform.SetPositionX(280);
         if (GM.WorldPos.x < -280) GM.PointerEffect.transform.SetPositionX(-280);
-        if (GM.WorldPos.y > 185) GM.PointerEffect.transform.SetPositionY(180);
-        if (GM.WorldPos.y < -185) GM.PointerEffect.transform.SetPositionY(-180);
+        if (GM.WorldPos.y > 180) GM.PointerEffect.transform.SetPositionY(180);
+        if (GM.WorldPos.y < -180) GM.PointerEffect.transform.SetPositionY(-180);
 
         // Debug-only key shortcuts for time, HP, money, events, levels, the boss and resolution.
         if (Game.isDebug())

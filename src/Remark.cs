@@ -132,6 +132,7 @@ public class Remark : MonoBehaviour, IPointerEnterHandler,IPointerExitHandler {
 			GM.playler.lineRemark[ town_id ] --;
 		}
 
+		setup = false;
 		Destroy(gameObject);
 	}
 

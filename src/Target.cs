@@ -175,12 +175,12 @@ public class Target : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler
 
 		if(shakecount <= 0)
 		{
-			transform.localPosition = new Vector3(pos.x, pos.y, transform.position.z);
+			transform.position = new Vector3(pos.x, pos.y, transform.position.z);
 			shakecount	= 0;
 		}
 		else
 		{
-			transform.localPosition = new Vector3(pos.x, pos.y, transform.position.z);
+			transform.position = new Vector3(pos.x, pos.y, transform.position.z);
 			shakecount	--;
 		}
 

@@ -81,6 +81,7 @@ public class BossTests : SceneTest
 		StartRound();
 		GM.playler.level_rumor = 2;
 		GM.playler.level_weapon = 5;
+		GM.BossBox.transform.localPosition = new Vector3(0, 50, 100);   // the targets keep their placed spot under it
 		GameObject witch = GM.playler.woman[GM.playler.witchID].g;
 		Driver.Enter(witch);
 		Driver.Down();
@@ -98,6 +99,8 @@ public class BossTests : SceneTest
 		Assert.Equal("battle000", SoundManager.Instance.GetComponent<AudioSource>().clip.name);
 		GameObject[] targets = Enumerable.Range(0, 4).Select(n => Find("Target(Clone)", n)).ToArray();
 		Assert.Null(Driver.Find("Target(Clone)", 4));
+		Driver.Frame(5);
+		Assert.Equal(new Vector3(-321, 171, 0), targets[0].transform.position);
 
 		Transform snake = Find("Image_Snake").transform;
 		bool shook = false;

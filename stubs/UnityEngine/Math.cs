@@ -40,6 +40,8 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
+		public static float Abs(float f) { return Math.Abs(f); }
+
 		public static float MoveTowards(float current, float target, float maxDelta)
 		{
 			if (Math.Abs(target - current) <= maxDelta) return target;
