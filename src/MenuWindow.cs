@@ -4,8 +4,6 @@ using UnityEngine.UI;
 
 
 
-using UnityEngine;
-using System.Collections;
 using System.Linq;
 
 using UnityEngine.EventSystems;

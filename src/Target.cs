@@ -4,9 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 
 
-using UnityEngine;
-using System.Collections;
-
 using UnityEngine.Sprites;
 using UnityEngine.EventSystems;
 

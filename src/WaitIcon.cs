@@ -1,9 +1,6 @@
 using UnityEngine;
 
 
-using UnityEngine;
-
-
 public class WaitIcon : MonoBehaviour {
 
     private Vector3 rot = new Vector3(0.0f, 0.0f, 0.0f);
