@@ -307,21 +307,21 @@ public class EventManager : MonoBehaviour {
 
 	void set(string line) {
 		//ゲームオブジェクトの作成
-		GameObject EventText = (GameObject)Instantiate(R_EventText, new Vector3(-378, (float)(-237 + (-32)*lineCount), 0), Quaternion.identity);
+		GameObject EventText = (GameObject)Instantiate(R_EventText, new Vector3(-378, -237 + (-32)*lineCount, 0), Quaternion.identity);
 		
 		NowLineWidth = 0;
 
 		EventText.transform.SetParent(canvas.transform, false);
 		
 		EndTextObject = EventText;
-		EndTextRT = EndTextObject.GetComponent(typeof(RectTransform)) as RectTransform;
+		EndTextRT = EndTextObject.GetComponent<RectTransform>();
 		// The holder starts at width zero and script() widens it each frame, revealing the text
 		// from left to right.
 		EndTextRT.sizeDelta = new Vector2(NowLineWidth, 100f);
 		
 		EndLineObject = EndTextObject.transform.FindChild("Textline").gameObject;
 		EndLineObject.GetComponent<Text>().text = line;
-		EndLineRT = EndLineObject.GetComponent (typeof(RectTransform)) as RectTransform;
+		EndLineRT = EndLineObject.GetComponent<RectTransform>();
 
 		// State 2 (skip held from an earlier line) is kept, so the next lines also appear at full
 		// width at once.

@@ -857,7 +857,7 @@ public class GameManager : MonoBehaviour {
 			int id = i;
 			// Grid of 8 columns with a 51-unit pitch, starting at (-178, 230). For example, i = 9
 			// sits in column 1, row 1, at (-127, 179).
-			GameObject game_o = (GameObject)Instantiate (object_o, new Vector3 (-178 + ( i % 8 ) * 51, 230 + ((int)i/8) * -51, 0), Quaternion.identity);
+			GameObject game_o = (GameObject)Instantiate (object_o, new Vector3 (-178 + ( i % 8 ) * 51, 230 + (i/8) * -51, 0), Quaternion.identity);
 			game_o.transform.SetParent (Woman_List.transform, false);
 
 			WomanManager scr = game_o.GetComponent<WomanManager>();

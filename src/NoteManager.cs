@@ -88,10 +88,10 @@ public class NoteManager : MonoBehaviour {
 	}
 
 	public void SetText(string str) {
-		((UnityEngine.UI.Text)transform.FindChild("Text").GetComponent<UnityEngine.UI.Text>()).text = str;
+		transform.FindChild("Text").GetComponent<UnityEngine.UI.Text>().text = str;
 	}
 	
 	public void SetColor(Color color) {
-		((UnityEngine.UI.Text)transform.FindChild("Text").GetComponent<UnityEngine.UI.Text>()).color = color;
+		transform.FindChild("Text").GetComponent<UnityEngine.UI.Text>().color = color;
 	}
 }

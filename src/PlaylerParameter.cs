@@ -77,7 +77,7 @@ public class Monster {
 			money = 15;
 			break;
 		case 4:
-			MaxHP = (float)1000.0;
+			MaxHP = 1000;
 			pow = 100;
 			money = 20;
 			break;

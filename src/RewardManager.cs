@@ -51,8 +51,7 @@ public class RewardManager : MonoBehaviour {
 	
 	public void Setup(int money) {
 
-		UnityEngine.UI.Text s = (UnityEngine.UI.Text)transform.FindChild("Text").GetComponent<UnityEngine.UI.Text>();
-		s.text = money+"Ｇ";
+		transform.FindChild("Text").GetComponent<UnityEngine.UI.Text>().text = money+"Ｇ";
 
 	}
 	

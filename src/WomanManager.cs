@@ -281,9 +281,9 @@ public class WomanManager : MonoBehaviour, IPointerEnterHandler, IPointerExitHan
 
         }
 
-        // Integer division runs before the cast, so the gauge moves in whole percent steps. For
-        // example, 37 of 100 shows 37.
-        Gauge_HP_Slider.value = (float)(HP * 100 / MaxHP);
+        // HP and MaxHP are ints, so the gauge moves in whole percent steps. For example, 37 of
+        // 100 shows 37.
+        Gauge_HP_Slider.value = HP * 100 / MaxHP;
     }
 
     public int GetID()
