@@ -85,7 +85,7 @@ public class Boss : MonoBehaviour {
 		if(((time/80)%5) == 1 && time%7 == 0){
 			Singleton<SoundPlayer>.instance.playSE("bubble001");
 			GM.Boss.DoNeckAnim();
-			var bubbleObj = (GameObject)Instantiate( GM.R_Object_Bubble, new Vector3(35.0f,78.0f,0.0f), Quaternion.identity);
+			Instantiate( GM.R_Object_Bubble, new Vector3(35.0f,78.0f,0.0f), Quaternion.identity);
 		}
 		//時間で呪い
 		if(GM.Boss.DamageLevel == 4){

@@ -91,7 +91,7 @@ public class Bubble : MonoBehaviour,IPointerEnterHandler,IPointerExitHandler
 			Player_Gauge.shake = true;
 			Singleton<SoundPlayer>.instance.playSE("bom001");
 				GM.playler.HP += -3.0f + GM.GetValDamage()*3;
-			var explosionObj = (GameObject)Instantiate( GM.R_Object_Explosion5, new Vector3(transform.position.x, transform.position.y, -1.0f), Quaternion.identity);
+			Instantiate( GM.R_Object_Explosion5, new Vector3(transform.position.x, transform.position.y, -1.0f), Quaternion.identity);
 			Destroy (this.gameObject);
 		}
 		//攻撃時
@@ -108,7 +108,7 @@ public class Bubble : MonoBehaviour,IPointerEnterHandler,IPointerExitHandler
 		// This check comes before the pause test, so bubbles clear at stage end even while a
 		// window is open.
 		if(10 <= GM.Boss.DamageLevel){
-			var explosionObj = (GameObject)Instantiate( GM.R_Object_Explosion5, new Vector3(transform.position.x, transform.position.y, -1.0f), Quaternion.identity);
+			Instantiate( GM.R_Object_Explosion5, new Vector3(transform.position.x, transform.position.y, -1.0f), Quaternion.identity);
 			Destroy (this.gameObject);
 		}
 		if(0 < GM.windowlevel)return;

@@ -450,26 +450,20 @@ public class EventManager : MonoBehaviour {
 			// Moving the icon to x 9999 puts it off-screen instead of disabling it.
 			GM.WaitIcon.transform.SetPositionX(9999);
 		} else if (isOrder("windowlevel")) {
-			string windowlevel = getOrderID(0);
-			int WindowLevel = int.Parse(windowlevel);
-			GM.windowlevel += WindowLevel;
+			GM.windowlevel += int.Parse(getOrderID(0));
 		} else if (isOrder("pose")) {
 			// Pause stops Update and FixedUpdate completely until ReleasePose is called from
 			// outside.
 			pose = true;
 		} else if (isOrder("hold")) {
-			string hold = getOrderID(0);
-			int Hold = int.Parse(hold);
 			// holdCounter counts down in FixedUpdate, one per physics step, and reading resumes
 			// when it reaches zero.
-			holdCounter = Hold;
+			holdCounter = int.Parse(getOrderID(0));
 			setDoRead(false);
 		} else if (isOrder("PlayBGM")) {
-			string bgmname = getOrderID(0);
-			GM.playBGM(bgmname);
+			GM.playBGM(getOrderID(0));
 		} else if (isOrder("playSE")) {
-			string sename = getOrderID(0);
-			Singleton<SoundPlayer>.instance.playSE(sename);
+			Singleton<SoundPlayer>.instance.playSE(getOrderID(0));
 		} else if (isOrder("StopImmediatelyBGM")) {
 			SoundManager.Instance.StopBGM();
 		} else if (isOrder("start_ceremony")) {
@@ -481,9 +475,7 @@ public class EventManager : MonoBehaviour {
 		} else if (isOrder("start_callmember")) {
 		} else if (isOrder("close_callmember")) {
 		} else if (isOrder("flim")) {
-			string extendname = getOrderID(0);
-			int ExtendName = int.Parse(extendname);
-			if (ExtendName == 0) {
+			if (int.Parse(getOrderID(0)) == 0) {
 				GM.Film.SetActive(false);
 			} else {
 				GM.Film.SetActive(true);
@@ -525,9 +517,7 @@ public class EventManager : MonoBehaviour {
 		} else if (isOrder("system")) {
 			GM.HM.OnClickMenuItemOpen("System_Retry");
 		} else if (isOrder("ClickClose")) {
-			string extendname = getOrderID(0);
-			int ExtendName = int.Parse(extendname);
-			if (ExtendName == 0) {
+			if (int.Parse(getOrderID(0)) == 0) {
 				GM.EnableClickClose = false;
 			} else {
 				GM.EnableClickClose = true;
@@ -569,17 +559,13 @@ public class EventManager : MonoBehaviour {
 		} else if (isOrder("StartTitle")) {
 			GM.HM.OnClickTitle(3);
 		} else if (isOrder("WindowActive")) {
-			string isactive = getOrderID(0);
-			int ExtendName = int.Parse(isactive);
-			if (ExtendName == 0) {
+			if (int.Parse(getOrderID(0)) == 0) {
 				Image_Meswin.SetActive(false);
 			} else {
 				Image_Meswin.SetActive(true);
 			}
 		} else if (isOrder("TownActive")) {
-			string isactive = getOrderID(0);
-			int ExtendName = int.Parse(isactive);
-			if (ExtendName == 0) {
+			if (int.Parse(getOrderID(0)) == 0) {
 				GM.town_event.transform.FindChild("Canvas").gameObject.SetActive(false);
 			} else {
 				GM.town_event.transform.FindChild("Canvas").gameObject.SetActive(true);
@@ -589,13 +575,12 @@ public class EventManager : MonoBehaviour {
 			GameObject[] tagg = GameObject.FindGameObjectsWithTag("Town_Flame");
 			int _townid = 0;
 			foreach(GameObject g in tagg)	{
-				int townid = _townid;
 				for (int i=0; i<10; i++) {
 					GameObject ObjectTown2 = (GameObject)Instantiate(obj, g.transform.position, Quaternion.identity);
 					ObjectTown2.transform.SetParent(g.transform, false);
 					// The town index follows the order in which objects tagged Town_Flame are
 					// found, and each town gets 10 guests with human ids 0 to 9.
-					ObjectTown2.GetComponent<GuestManager2>().Setup(GM, townid, i);
+					ObjectTown2.GetComponent<GuestManager2>().Setup(GM, _townid, i);
 					ObjectTown2.GetComponent<GuestManager2>().createGuest();
 				}
 				_townid++;
@@ -609,10 +594,8 @@ public class EventManager : MonoBehaviour {
 				Destroy(t);
 			}
 		} else if (isOrder("createPhoto")) {
-			string townid = getOrderID(0);
-			string humanid = getOrderID(1);
-			int _townid = int.Parse(townid);
-			int _humanid = int.Parse(humanid);
+			int _townid = int.Parse(getOrderID(0));
+			int _humanid = int.Parse(getOrderID(1));
 			foreach(GameObject t in Object_Human2)	{
 				GuestManager2 gm = t.GetComponent<GuestManager2>();
 				if (gm.GetTownID() == _townid && gm.GetHumanID() == _humanid) {
@@ -626,8 +609,7 @@ public class EventManager : MonoBehaviour {
 			}
 		} else if (isOrder("DrawImage")) {
 			string objectname = getOrderID(0);
-			string isactive = getOrderID(1);
-			int _isactive = int.Parse(isactive);
+			int _isactive = int.Parse(getOrderID(1));
 			GameObject ActiveObject = GameObjectExtensions.FindDeep(GM.BaseCanvas, objectname, true);
 			if (_isactive == 0) {
 				ActiveObject.SetActive(false);
@@ -636,8 +618,7 @@ public class EventManager : MonoBehaviour {
 			}
 		} else if (isOrder("ImageText")) {
 			string objectname = getOrderID(0);
-			string isactive = getOrderID(1);
-			int _isactive = int.Parse(isactive);
+			int _isactive = int.Parse(getOrderID(1));
 			GameObject ActiveObject = GameObjectExtensions.FindDeep(GM.BaseCanvas, "Image_Text"+objectname, true);
 			if (_isactive == 0) {
 				ActiveObject.SetActive(false);
@@ -649,10 +630,8 @@ public class EventManager : MonoBehaviour {
 			GameObject ActiveObject = GameObjectExtensions.FindDeep(GM.BaseCanvas, "Image_Text"+objectname);
 			ActiveObject.GetComponent<ImageText>().Impact();
 		} else if (isOrder("DoShitaAnim")) {
-			string townid = getOrderID(0);
-			string humanid = getOrderID(1);
-			int _townid = int.Parse(townid);
-			int _humanid = int.Parse(humanid);
+			int _townid = int.Parse(getOrderID(0));
+			int _humanid = int.Parse(getOrderID(1));
 			foreach(GameObject t in Object_Human2)	{
 				GuestManager2 gm = t.GetComponent<GuestManager2>();
 				if (gm.GetTownID() == _townid && gm.GetHumanID() == _humanid) {
@@ -690,8 +669,7 @@ public class EventManager : MonoBehaviour {
 			GameObjectExtensions.FindDeep(TutorialObject, "TutorialFlame7", true).SetActive(false);
 		} else if (isOrder("TutorialFlame")) {
 			string objectname = getOrderID(0);
-			string isactive = getOrderID(1);
-			int _isactive = int.Parse(isactive);
+			int _isactive = int.Parse(getOrderID(1));
 			GameObject ActiveObject = GameObjectExtensions.FindDeep(GM.BaseCanvas, "TutorialFlame"+objectname, true);
 			if (_isactive == 0) {
 				ActiveObject.SetActive(false);
@@ -702,8 +680,7 @@ public class EventManager : MonoBehaviour {
 			GM.Boss.CureInit();
 		} else if (isOrder("MoveObject")) {
 			string objectname = getOrderID(0);
-			string isactive = getOrderID(1);
-			int _isactive = int.Parse(isactive);
+			int _isactive = int.Parse(getOrderID(1));
 			// A value of 0 hides the object and continues at once; any other value starts the
 			// upward move and blocks reading until it ends.
 			if (_isactive == 0) {

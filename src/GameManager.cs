@@ -781,20 +781,18 @@ public class GameManager : MonoBehaviour {
 
 		GameObject[] obj_arr = GameObject.FindGameObjectsWithTag ("Line_Town");
 		int townid = 0;
-		// Each town line's index in tag-search order selects playler.townline[cpid] and
-		// lineRemark[cpid]. The copy in cpid keeps that index fixed for the guests created inside
-		// the loop.
+		// Each town line's index in tag-search order selects playler.townline[townid] and
+		// lineRemark[townid].
 		foreach (GameObject obj in obj_arr) {
-			int cpid = townid;
 			LineTown tw = obj.GetComponent<LineTown> ();
-			tw.Setup (this, cpid);
+			tw.Setup (this, townid);
 
 			for ( int i = 0; i < 10; i++) {
 				GameObject game_o = (GameObject)Instantiate (human_o, obj.transform.position, Quaternion.identity);
                 game_o.transform.SetParent(tw.HumanBox.transform, false);
 
 				GuestManager scr = game_o.GetComponent<GuestManager>();
-				scr.Setup (this, tw, cpid, i);
+				scr.Setup (this, tw, townid, i);
             }
 
 			townid++;
@@ -806,16 +804,15 @@ public class GameManager : MonoBehaviour {
 		GameObject[] suburb_arr = GameObject.FindGameObjectsWithTag ("Line_Suburb");
 		townid = 0;
 		foreach (GameObject obj in suburb_arr) {
-			int cpid = townid;
 			LineSuburb sb = obj.GetComponent<LineSuburb> ();
-			sb.Setup (this, cpid);
+			sb.Setup (this, townid);
 
 			for ( int i = 0; i < 5; i++) {
 				GameObject game_o = (GameObject)Instantiate (monster_o, obj.transform.position, Quaternion.identity);
 				game_o.transform.SetParent (sb.MotBox.transform, false);
 
 				MonsterManager scr = game_o.GetComponent<MonsterManager>();
-				scr.Setup (this, sb, cpid, i);
+				scr.Setup (this, sb, townid, i);
             }
 
 			townid++;
@@ -854,14 +851,13 @@ public class GameManager : MonoBehaviour {
 		UnityEngine.Object object_o = Resources.Load ("Prefab/Woman_Face");
 		for (int i = 0; i < 80; i++)
 		{
-			int id = i;
 			// Grid of 8 columns with a 51-unit pitch, starting at (-178, 230). For example, i = 9
 			// sits in column 1, row 1, at (-127, 179).
 			GameObject game_o = (GameObject)Instantiate (object_o, new Vector3 (-178 + ( i % 8 ) * 51, 230 + (i/8) * -51, 0), Quaternion.identity);
 			game_o.transform.SetParent (Woman_List.transform, false);
 
 			WomanManager scr = game_o.GetComponent<WomanManager>();
-			scr.Setup (this, id);
+			scr.Setup (this, i);
 			playler.woman [i].g = game_o;
 		}
 
@@ -948,8 +944,7 @@ public class GameManager : MonoBehaviour {
 	//ある２点から距離を取得
 	public double geoLength(double x1, double y1, double x2, double y2)
 	{
-		var val = System.Math.Sqrt (System.Math.Pow(x2 - x1, 2)+ System.Math.Pow(y2 - y1,2));
-		return val;
+		return System.Math.Sqrt (System.Math.Pow(x2 - x1, 2)+ System.Math.Pow(y2 - y1,2));
 	}
 
 	public void playBGM(string name)

@@ -509,7 +509,7 @@ public class HomeManager : SceneController
 
             if (Input.GetKeyDown(KeyCode.Space))
             {
-                GameObject g5 = (GameObject)Instantiate(GM.R_Object_Blood, new Vector3(transform.position.x, transform.position.y, 0), Quaternion.identity);
+                Instantiate(GM.R_Object_Blood, new Vector3(transform.position.x, transform.position.y, 0), Quaternion.identity);
             }
 
             if (Input.GetKeyDown(KeyCode.R))
@@ -526,8 +526,7 @@ public class HomeManager : SceneController
             {
                 GM.Boss.DoNeckAnim();
 
-                Vector3 pos = new Vector3(35, 78, 0);
-                GameObject g6 = (GameObject)Instantiate( GM.R_Object_Bubble, pos, Quaternion.identity);
+                Instantiate( GM.R_Object_Bubble, new Vector3(35, 78, 0), Quaternion.identity);
             }
         }
     }

@@ -159,15 +159,13 @@ public class Remark : MonoBehaviour, IPointerEnterHandler,IPointerExitHandler {
 
 		Woman w = GM.playler.woman[ GM.playler.witchID ];
 
-		int tmp = GM.playler.level_rumor;
-		
 		rem_type = 1;//条件の数
 
 		// k is the chance of a definite rumour, set by rumour level. Level 1 uses -1, so
 		// Random.value never falls under it. Levels outside 1 to 5 keep 0.5.
 		float k = 0.5f;
 
-		switch ( tmp ) {
+		switch ( GM.playler.level_rumor ) {
 		case 1:
 			k = -1.0f;
 			break;
@@ -279,7 +277,7 @@ public class Remark : MonoBehaviour, IPointerEnterHandler,IPointerExitHandler {
 			reliability = 5;
 			
 			// Base reliability by rumour level is 10/30/50/70/90, or 5 for any other level.
-			switch ( tmp ) {
+			switch ( GM.playler.level_rumor ) {
 			case 1:
 				reliability = 10;
 				break;
@@ -299,8 +297,7 @@ public class Remark : MonoBehaviour, IPointerEnterHandler,IPointerExitHandler {
 			
 			// Adds -10, 0 or +10, then clamps to the range 5 to 95. For example, 90+10 becomes 95
 			// and 10-10 becomes 5. This keeps vague rumours below the 100 that Click needs.
-			int rel = Random.Range(-1,2);
-			reliability += rel * 10;
+			reliability += Random.Range(-1,2) * 10;
 			
 			if ( reliability <= 0 )
 			{

@@ -128,7 +128,7 @@ public class Target : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler
 				Gauge_HP.SetActive(false);
 				TargetImage.enabled		= false;
 				
-				GameObject	go	=	(GameObject)Instantiate(GM.R_Object_Blood, new Vector3(transform.position.x,transform.position.y,0.0f) ,Quaternion.identity);
+				Instantiate(GM.R_Object_Blood, new Vector3(transform.position.x,transform.position.y,0.0f) ,Quaternion.identity);
 			}
 			else
 			{
