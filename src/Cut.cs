@@ -27,7 +27,7 @@ public class Cut : MonoBehaviour,IPointerEnterHandler,IPointerExitHandler
 	//クリック
 	public void Click(){
 		// Costs 400. Below that, caution 0 is shown and nothing else changes.
-		int tmp = 0;
+		int witch_line = 0;
 		//お金チェック
 		if(GM.playler.money < 400){ //ペナルティの判定が可能か
 			GM.HM.CreateCaution( 0 ); //実行不可
@@ -42,16 +42,16 @@ public class Cut : MonoBehaviour,IPointerEnterHandler,IPointerExitHandler
 			// woman is a 10×8 grid with 80 entries. This keeps the half of the rows (0–4 or 5–9)
 			// holding witchID and sets every other entry to type 4. For example, witchID 13 is row
 			// 1, so rows 5–9 are cut.
-			tmp = GM.playler.witchID/8;
+			witch_line = GM.playler.witchID/8;
 			for(int i=0; i<10*8; i++){
 				int x = i/8;
 				if(x < 5){
-					if(tmp < 5){
+					if(witch_line < 5){
 					}else{
 						GM.playler.woman[i].type = 4;
 					}
 				}else{
-					if(5 <= tmp){
+					if(5 <= witch_line){
 					}else{
 						GM.playler.woman[i].type = 4;
 					}
@@ -62,16 +62,16 @@ public class Cut : MonoBehaviour,IPointerEnterHandler,IPointerExitHandler
 		case 1:
 			// This keeps the half of the columns (0–3 or 4–7) holding witchID. For example,
 			// witchID 13 is column 5, so columns 0–3 are cut.
-			tmp = GM.playler.witchID%8;
+			witch_line = GM.playler.witchID%8;
 			for(int i=0; i<10*8; i++){
 				int x = i%8;
 				if(x < 4){
-					if(tmp < 4){
+					if(witch_line < 4){
 					}else{
 						GM.playler.woman[i].type = 4;
 					}
 				}else{
-					if(3 < tmp){
+					if(3 < witch_line){
 					}else{
 						GM.playler.woman[i].type = 4;
 					}

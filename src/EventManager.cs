@@ -535,19 +535,19 @@ public class EventManager : MonoBehaviour {
 			GM.ChangeScene(2);
 			GM.Boss.CreateTarget();
 		} else if (isOrder("ClearBoss")) {
-			GameObject[] taggs = GameObject.FindGameObjectsWithTag("Target");
-			foreach(GameObject t in taggs)	{
+			GameObject[] targets = GameObject.FindGameObjectsWithTag("Target");
+			foreach(GameObject t in targets)	{
 				Destroy(t);
 			}
-			GameObject[] taggsb = GameObject.FindGameObjectsWithTag("Bubble");
-			foreach(GameObject b in taggsb)	{
+			GameObject[] bubbles = GameObject.FindGameObjectsWithTag("Bubble");
+			foreach(GameObject b in bubbles)	{
 				Destroy(b);
 			}
 			GM.PointerEffect.SetActive(false);
 			GM.BaseImage.enabled = true;
 		} else if (isOrder("TargetAttention")) {
-			GameObject[] taggs = GameObject.FindGameObjectsWithTag("Target");
-			foreach(GameObject t in taggs)	{
+			GameObject[] targets = GameObject.FindGameObjectsWithTag("Target");
+			foreach(GameObject t in targets)	{
 				t.GetComponent<Target>().Attention();
 			}
 		} else if (isOrder("NoteEscape")) {
@@ -572,9 +572,9 @@ public class EventManager : MonoBehaviour {
 			}
 		} else if (isOrder("CreateHuman2")) {
 			Object obj = Resources.Load("Prefab/Object_Human2");
-			GameObject[] tagg = GameObject.FindGameObjectsWithTag("Town_Flame");
+			GameObject[] flames = GameObject.FindGameObjectsWithTag("Town_Flame");
 			int _townid = 0;
-			foreach(GameObject g in tagg)	{
+			foreach(GameObject g in flames)	{
 				for (int i=0; i<10; i++) {
 					GameObject ObjectTown2 = (GameObject)Instantiate(obj, g.transform.position, Quaternion.identity);
 					ObjectTown2.transform.SetParent(g.transform, false);

@@ -289,20 +289,20 @@ public class GameManager : MonoBehaviour {
 		TextAsset asset = (TextAsset)Resources.Load ("Document/first_name_list");
 		string texts = asset.text.Replace (" ", String.Empty);
 
-		var aa = texts.Split ('\n');
+		var lines = texts.Split ('\n');
 		for (int i = 0; i < 999; i++)
         {
 
-			FnameList [i] = aa [i];
+			FnameList [i] = lines [i];
         }
 
 		asset = (TextAsset)Resources.Load ("Document/second_name_list");
 		texts = asset.text.Replace (" ", String.Empty);
 
-		aa = texts.Split ('\n');
+		lines = texts.Split ('\n');
 		for (int i = 0; i < 999; i++)
         {
-			SnameList [i] = aa [i];
+			SnameList [i] = lines [i];
         }
     }
 
@@ -403,22 +403,22 @@ public class GameManager : MonoBehaviour {
     {
         // Existing reports are moved first so the new one, spawned at (400, 26), does not overlap
         // them.
-        GameObject[] game = GameObject.FindGameObjectsWithTag("Report");
-        foreach (GameObject g in game)
+        GameObject[] reports = GameObject.FindGameObjectsWithTag("Report");
+        foreach (GameObject g in reports)
         {
             g.GetComponent<ReportManager>().Move();
         }
 
 		GameObject Main = GameObject.Find ("Panel_Main");
-		GameObject game_g = (GameObject)Instantiate (R_Object_Report, new Vector3 (400.0f, 26.0f, 0.0f), Quaternion.identity);
-		game_g.transform.SetParent (Main.transform, false);
+		GameObject report = (GameObject)Instantiate (R_Object_Report, new Vector3 (400.0f, 26.0f, 0.0f), Quaternion.identity);
+		report.transform.SetParent (Main.transform, false);
 
 		switch (type) {
 		case "TIME":
-			game_g.GetComponent<ReportManager> ().SetText ("deltaTime=" + dtime ());
+			report.GetComponent<ReportManager> ().SetText ("deltaTime=" + dtime ());
 			break;
 		case "MOTUP":
-			game_g.GetComponent<ReportManager> ().SetText ("蛇が強化されました！");
+			report.GetComponent<ReportManager> ().SetText ("蛇が強化されました！");
             break;
 		}
     }

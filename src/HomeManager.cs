@@ -335,13 +335,13 @@ public class HomeManager : SceneController
         Text_Level_Mot.text = "LV" + GM.playler.level_mot + "";
 
         //噂の除外
-        int exm = GM.GetCostRumor();
+        int costRumor = GM.GetCostRumor();
         TextLevel.text = "噂Lv" + GM.playler.level_rumor + "";
         // A cost of zero or less means the level is maxed, shown as "--"; the purchase methods
         // read the same value.
-        if ( 0 < exm )
+        if ( 0 < costRumor )
         {
-            TextLevel_Price.text = "" + exm + "Ｇ";
+            TextLevel_Price.text = "" + costRumor + "Ｇ";
         }
         else
         {
@@ -349,11 +349,11 @@ public class HomeManager : SceneController
         }
 
         //武器の除外
-        int exw = GM.GetCostWeapon();
+        int costWeapon = GM.GetCostWeapon();
         TextWeapon.text = "剣Lv" + GM.playler.level_weapon + "";
-        if ( 0 < exw )
+        if ( 0 < costWeapon )
         {
-            TextWeapon_Price.text = "" + exw + "Ｇ";
+            TextWeapon_Price.text = "" + costWeapon + "Ｇ";
         }
         else
         {
@@ -361,11 +361,11 @@ public class HomeManager : SceneController
         }
 
         //盾の除外
-        int exs = GM.GetCostShield();
+        int costShield = GM.GetCostShield();
         TextShield.text = "盾Lv" + GM.playler.level_shield + "";
-        if ( 0 < exs )
+        if ( 0 < costShield )
         {
-            TextShield_Price.text = "" + exs + "Ｇ";
+            TextShield_Price.text = "" + costShield + "Ｇ";
         }
         else
         {
@@ -373,15 +373,15 @@ public class HomeManager : SceneController
         }
 
         //時間の表示 
-        int ch = GM.playler.time / 50 / 60;
-        int cs = GM.playler.time / 50 % 60;
-        if (cs < 10)
+        int minutes = GM.playler.time / 50 / 60;
+        int seconds = GM.playler.time / 50 % 60;
+        if (seconds < 10)
         {
-            TextTime.text = "" + ch + ":0" + cs + "";
+            TextTime.text = "" + minutes + ":0" + seconds + "";
         }
         else
         {
-            TextTime.text = "" + ch + ":" + cs + "";
+            TextTime.text = "" + minutes + ":" + seconds + "";
         }
 
         //ゲージの更新（なめらかにバーが減る）

@@ -183,8 +183,8 @@ public class Remark : MonoBehaviour, IPointerEnterHandler,IPointerExitHandler {
 			break;
 		}
 
-		int ag = 0;
-		int sa = 0;
+		int others = 0;
+		int matches = 0;
 
 		// A definite rumour has reliability 100. It excludes one area (r_kind 0) or one job
 		// (r_kind 1) not yet excluded.
@@ -206,24 +206,24 @@ public class Remark : MonoBehaviour, IPointerEnterHandler,IPointerExitHandler {
 				r_ID = RdData[ Random.Range(0,RdData.Count ) ];
 			}
 
-			ag = 0;
-			sa = 0;
+			others = 0;
+			matches = 0;
 			for ( int i=0; i<80; i++ ) {
 				if ( GM.playler.woman[ i ].type != 1 ) { continue; }
 				
 				if ( GM.playler.woman[ i ].turf == r_ID ) {
-					sa ++;
+					matches ++;
 				} else {
-					ag ++;
+					others ++;
 				}
 			}
 			// Requires at least three type-1 women outside r_ID and at least one inside. Otherwise
 			// no rumour is made.
-			if ( ag < 3 ) {
+			if ( others < 3 ) {
 				r_ID = -1;
 			}
 
-			if ( sa <= 0 ) {
+			if ( matches <= 0 ) {
 				r_ID = -1;
 			}
 			
@@ -242,21 +242,21 @@ public class Remark : MonoBehaviour, IPointerEnterHandler,IPointerExitHandler {
 				r_ID = RdData[ Random.Range(0,RdData.Count ) ];
 			}
 
-			ag = 0;
+			others = 0;
 			for ( int i=0; i<80; i++ ) {
 				if ( GM.playler.woman[ i ].type != 1 ) { continue; }
 				
 				if ( GM.playler.woman[ i ].job == r_ID ) {
-					sa ++;
+					matches ++;
 				} else {
-					ag ++;
+					others ++;
 				}
 			}
-			if ( ag < 3 ) {
+			if ( others < 3 ) {
 				r_ID = -1;
 			}
 
-			if ( sa <= 0 ) {
+			if ( matches <= 0 ) {
 				r_ID = -1;
 			}
 			

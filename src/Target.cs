@@ -190,17 +190,17 @@ public class Target : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler
 	
 		private void Slash()
 		{
-			UnityEngine.Object	os;
+			UnityEngine.Object	slashObj;
 			
 			switch(GM.playler.level_weapon)
 			{
-			case	1:	os	= GM.R_Object_Slash;	break;
-			case	2:	os	= GM.R_Object_Slash2;	break;
-			case	3:	os	= GM.R_Object_Slash3;	break;
-			case	4:	os	= GM.R_Object_Slash4;	break;
-			default:	os	= GM.R_Object_Slash5;	break;
+			case	1:	slashObj	= GM.R_Object_Slash;	break;
+			case	2:	slashObj	= GM.R_Object_Slash2;	break;
+			case	3:	slashObj	= GM.R_Object_Slash3;	break;
+			case	4:	slashObj	= GM.R_Object_Slash4;	break;
+			default:	slashObj	= GM.R_Object_Slash5;	break;
 			}
-			GameObject	go	= (GameObject)Instantiate(os, new Vector3(transform.position.x,transform.position.y,0.0f) ,Quaternion.identity);
+			GameObject	go	= (GameObject)Instantiate(slashObj, new Vector3(transform.position.x,transform.position.y,0.0f) ,Quaternion.identity);
 			go.transform.SetParent(gameObject.transform, true);
 			go.GetComponent<Slash>().SetMagn(1.5f);
 		}

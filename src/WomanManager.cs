@@ -19,8 +19,8 @@ public class WomanManager : MonoBehaviour, IPointerEnterHandler, IPointerExitHan
     /// <summary>
     /// Face atlas cell size: 10 columns of width 0.1, and rows of height 1/24.
     /// </summary>
-    float T = 0.10f;
-    float Y = 1f / 24f;
+    float cellWidth = 0.10f;
+    float cellHeight = 1f / 24f;
 
     private static Color ImageColorN = new Color(1, 1, 1, 1);
     private static Color ImageColorB = new Color(0, 0, 0, 0);
@@ -66,7 +66,7 @@ public class WomanManager : MonoBehaviour, IPointerEnterHandler, IPointerExitHan
         // normal-face band. For example, w = 23 gives x = 0.3 and y = 5/24 + 16/24 = 21/24. Values
         // 0..79 keep the row inside its 8-row band.
         int w = GM.playler.woman[id].face_id;
-        ImageFace.uvRect = new Rect(T * (w % 10), Y * (7 - w / 10) + 2f / 3f, T, Y);
+        ImageFace.uvRect = new Rect(cellWidth * (w % 10), cellHeight * (7 - w / 10) + 2f / 3f, cellWidth, cellHeight);
 
         // The position is kept apart from the transform so that shake offsets never build up into
         // it.
@@ -139,7 +139,7 @@ public class WomanManager : MonoBehaviour, IPointerEnterHandler, IPointerExitHan
                     {
                         int w = GM.playler.woman[id].face_id;
                         // The band offset 0 shows the attacked face while the button is held.
-                        ImageFace.uvRect = new Rect(T * (w % 10), Y * (7 - w / 10), T, Y);
+                        ImageFace.uvRect = new Rect(cellWidth * (w % 10), cellHeight * (7 - w / 10), cellWidth, cellHeight);
 
                         attackMon = true;
                     }
@@ -209,7 +209,7 @@ public class WomanManager : MonoBehaviour, IPointerEnterHandler, IPointerExitHan
                     {
                         int w = GM.playler.woman[id].face_id;
                         // Back to the normal-face band.
-                        ImageFace.uvRect = new Rect(T * (w % 10), Y * (7 - w / 10) + 2f / 3f, T, Y);
+                        ImageFace.uvRect = new Rect(cellWidth * (w % 10), cellHeight * (7 - w / 10) + 2f / 3f, cellWidth, cellHeight);
 
                         attackMon = false;
                     }
@@ -312,28 +312,28 @@ public class WomanManager : MonoBehaviour, IPointerEnterHandler, IPointerExitHan
 
     public void Slash()
     {
-        Object ob;
+        Object slashObj;
         // Levels other than 1 to 4 fall back to the fifth slash object.
         switch (GM.playler.level_weapon)
         {
             case 1:
-                ob = GM.R_Object_Slash;
+                slashObj = GM.R_Object_Slash;
                 break;
             case 2:
-                ob = GM.R_Object_Slash2;
+                slashObj = GM.R_Object_Slash2;
                 break;
             case 3:
-                ob = GM.R_Object_Slash3;
+                slashObj = GM.R_Object_Slash3;
                 break;
             case 4:
-                ob = GM.R_Object_Slash4;
+                slashObj = GM.R_Object_Slash4;
                 break;
             default:
-                ob = GM.R_Object_Slash5;
+                slashObj = GM.R_Object_Slash5;
                 break;
         }
 
-        GameObject obj = (GameObject)Instantiate(ob, new Vector3(this.transform.position.x, this.transform.position.y, 0), Quaternion.identity);
+        GameObject obj = (GameObject)Instantiate(slashObj, new Vector3(this.transform.position.x, this.transform.position.y, 0), Quaternion.identity);
                                            
         // The effect follows the portrait once it is a child, and true keeps its spawn position.
         obj.transform.SetParent(this.gameObject.transform, true);
@@ -346,7 +346,7 @@ public class WomanManager : MonoBehaviour, IPointerEnterHandler, IPointerExitHan
 
         int w = GM.playler.woman[id].face_id;
         // The + 1/3 picks the middle band of the face atlas.
-        ImageFace.uvRect = new Rect(T * (w % 10), Y * (7 - w / 10) + 1f / 3f, T, Y);
+        ImageFace.uvRect = new Rect(cellWidth * (w % 10), cellHeight * (7 - w / 10) + 1f / 3f, cellWidth, cellHeight);
         Image_Shita.enabled = true;
 
         GameObject Shita = gameObject.FindDeep("Image_Shita");
