@@ -57,7 +57,7 @@ public class Boss : MonoBehaviour {
 	void FixedUpdate () {
 		if(!setup)return;
 		if(0 < GM.windowlevel)return;
-		if(GM.sceneID != 2)return;
+		if(GM.sceneID != (int)SCENE.BOSS)return;
 
 		// At DamageLevel 5 the pulse runs faster, 0.00012 per step instead of 0.00007.
 		if(GM.Boss.DamageLevel == 5){
@@ -100,7 +100,7 @@ public class Boss : MonoBehaviour {
 		if(6 <= GM.Boss.DamageLevel){
 			Singleton<SoundPlayer>.instance.playSE("voice004");
 			GM.Boss.DamageLevel = 10;
-			GM.ChangeScene(0);
+			GM.ChangeScene((int)SCENE.TITLE);
 			Image_Neck.uvRect = new Rect(0,0,0.5f,1);
 			Image_Neck.color = new Color(0.5f,0.5f,0.5f,1);
 			Image_Snake.color = new Color(0.5f,0.5f,0.5f,1);

@@ -72,19 +72,19 @@ public class ButtonImpact : MonoBehaviour,IPointerEnterHandler,IPointerExitHandl
 		switch(type){
 		case 1:
 			// The message index is always type + 1.
-			GM.NM.Display(2,0);
+			GM.NM.Display((int)KIND.RUMOR,0);
 			break;
 		case 2:
-			GM.NM.Display(3,0);
+			GM.NM.Display((int)KIND.WEAPON,0);
 			break;
 		case 3:
-			GM.NM.Display(4,0);
+			GM.NM.Display((int)KIND.SHIELD,0);
 			break;
 		case 4:
-			GM.NM.Display(5,0);
+			GM.NM.Display((int)KIND.CUT1,0);
 			break;
 		case 5:
-			GM.NM.Display(6,0);
+			GM.NM.Display((int)KIND.CUT2,0);
 			break;
 		default:
 			break;

@@ -29,12 +29,12 @@ public class Cut : MonoBehaviour,IPointerEnterHandler,IPointerExitHandler
 		// Costs 400. Below that, caution 0 is shown and nothing else changes.
 		int witch_line = 0;
 		//お金チェック
-		if(GM.playler.money < 400){ //ペナルティの判定が可能か
-			GM.HM.CreateCaution( 0 ); //実行不可
+		if(GM.playler.money < (int)MAX.COST_CUT){ //ペナルティの判定が可能か
+			GM.HM.CreateCaution( (int)CAUTION.NOMONEY ); //実行不可
 			return;
 		}else{
 			Singleton<SoundPlayer>.instance.playSE("push001");
-			GM.playler.money -= 400;
+			GM.playler.money -= (int)MAX.COST_CUT;
 		}
 		//切り捨て
 		switch(cut_type){
@@ -43,17 +43,17 @@ public class Cut : MonoBehaviour,IPointerEnterHandler,IPointerExitHandler
 			// holding witchID and sets every other entry to type 4. For example, witchID 13 is row
 			// 1, so rows 5–9 are cut.
 			witch_line = GM.playler.witchID/8;
-			for(int i=0; i<10*8; i++){
+			for(int i=0; i<(int)MAX.WOMAN; i++){
 				int x = i/8;
 				if(x < 5){
 					if(witch_line < 5){
 					}else{
-						GM.playler.woman[i].type = 4;
+						GM.playler.woman[i].type = (int)TYPE.OUT;
 					}
 				}else{
 					if(5 <= witch_line){
 					}else{
-						GM.playler.woman[i].type = 4;
+						GM.playler.woman[i].type = (int)TYPE.OUT;
 					}
 				}
 			}
@@ -63,17 +63,17 @@ public class Cut : MonoBehaviour,IPointerEnterHandler,IPointerExitHandler
 			// This keeps the half of the columns (0–3 or 4–7) holding witchID. For example,
 			// witchID 13 is column 5, so columns 0–3 are cut.
 			witch_line = GM.playler.witchID%8;
-			for(int i=0; i<10*8; i++){
+			for(int i=0; i<(int)MAX.WOMAN; i++){
 				int x = i%8;
 				if(x < 4){
 					if(witch_line < 4){
 					}else{
-						GM.playler.woman[i].type = 4;
+						GM.playler.woman[i].type = (int)TYPE.OUT;
 					}
 				}else{
 					if(3 < witch_line){
 					}else{
-						GM.playler.woman[i].type = 4;
+						GM.playler.woman[i].type = (int)TYPE.OUT;
 					}
 				}
 			}

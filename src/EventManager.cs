@@ -532,7 +532,7 @@ public class EventManager : MonoBehaviour {
 		} else if (isOrder("BattleIn")) {
 			GM.playBGM("battle000");
 			GM.Boss.ImageSnakeDarkActive(false);
-			GM.ChangeScene(2);
+			GM.ChangeScene((int)SCENE.BOSS);
 			GM.Boss.CreateTarget();
 		} else if (isOrder("ClearBoss")) {
 			GameObject[] targets = GameObject.FindGameObjectsWithTag("Target");

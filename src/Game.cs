@@ -12,7 +12,7 @@ public static class Game
 	/// </summary>
 	public static bool isDebug()
 	{
-		if (mode == 1) return true;
+		if (mode == (int)MODE.DEBUG) return true;
 		return false;
 	}
 
@@ -26,7 +26,7 @@ public static class Game
 	/// True when runtype is the adjustment value 1.
 	/// </summary>
 	public static bool NonTitle() {
-		if (runtype == 1) return true;
+		if (runtype == (int)RUN.NONTITLE) return true;
 		return false;
 	}
 }

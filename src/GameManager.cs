@@ -81,8 +81,8 @@ public class GameManager : MonoBehaviour {
     /// <summary>
     /// Both name lists hold exactly 999 entries, filled from the first 999 lines of each name file.
     /// </summary>
-    private string[] FnameList = new string[999];
-    private string[] SnameList = new string[999];
+    private string[] FnameList = new string[(int)MAX.FNAME];
+    private string[] SnameList = new string[(int)MAX.SNAME];
 
     /// <summary>
     /// Multiplier applied to every per-frame step through dtime(); 2 makes all dtime-driven
@@ -119,19 +119,19 @@ public class GameManager : MonoBehaviour {
 
 		playler.money		= 0;
 		playler.HP			= 100.0f;
-		playler.time		= 9000;
+		playler.time		= (int)MAX.TIME;
 
         //座標の初期化
         playler.state = 0;
 
-		for (int i = 0; i < 2; i++)
+		for (int i = 0; i < (int)MAX.TOWNLINE; i++)
         {
 			playler.lineRemark [i] = 0;
         }
 
-		for (int i = 0; i < 80; i++)
+		for (int i = 0; i < (int)MAX.WOMAN; i++)
         {
-			playler.woman [i].type = 0;
+			playler.woman [i].type = (int)TYPE.NONE;
 
             //ランダム
 			playler.woman [i].firstname = SetRandomFirstName ();
@@ -147,21 +147,21 @@ public class GameManager : MonoBehaviour {
         }
 
         //消去する情報をロード
-        for (int i = 0; i < 21; i++)
+        for (int i = 0; i < (int)MAX.JOB; i++)
         {
 			playler.jd_job [i] = 0;
         }
-        for (int i = 0; i < 11; i++)
+        for (int i = 0; i < (int)MAX.TURF; i++)
         {
 			playler.jd_turf [i] = 0;
         }
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < (int)MAX.AGELEN; i++)
         {
 			playler.jd_ageLen [i] = 0;
         }
 
         //魔女の決定
-		playler.witchID = UnityEngine.Random.Range (0, 80);
+		playler.witchID = UnityEngine.Random.Range (0, (int)MAX.WOMAN);
 
         //魔女に関する情報を一部消去
 		playler.jd_job [playler.woman [playler.witchID].job] = -1;
@@ -260,14 +260,14 @@ public class GameManager : MonoBehaviour {
 
         switch (sceneID)
         {
-            case 0:
+            case (int)SCENE.TITLE:
                 PointerEffect.SetActive(false);
                 break;
-            case 1:
+            case (int)SCENE.HOME:
                 ButtonSystem.SetActive(true);
                 PointerEffect.SetActive(false);
                 break;
-            case 2:
+            case (int)SCENE.BOSS:
                 ButtonSystem.SetActive(false);
                 PointerEffect.SetActive(true);
                 break;
@@ -276,7 +276,7 @@ public class GameManager : MonoBehaviour {
 
     public bool IsTitle()
     {
-        if (sceneID == 0)
+        if (sceneID == (int)SCENE.TITLE)
         {
             return true;
         }
@@ -290,7 +290,7 @@ public class GameManager : MonoBehaviour {
 		string texts = asset.text.Replace (" ", String.Empty);
 
 		var lines = texts.Split ('\n');
-		for (int i = 0; i < 999; i++)
+		for (int i = 0; i < (int)MAX.FNAME; i++)
         {
 
 			FnameList [i] = lines [i];
@@ -300,7 +300,7 @@ public class GameManager : MonoBehaviour {
 		texts = asset.text.Replace (" ", String.Empty);
 
 		lines = texts.Split ('\n');
-		for (int i = 0; i < 999; i++)
+		for (int i = 0; i < (int)MAX.SNAME; i++)
         {
 			SnameList [i] = lines [i];
         }
@@ -562,8 +562,8 @@ public class GameManager : MonoBehaviour {
         {
 			// Returns to scene 1 only when the last open window has closed and the game is not on
 			// the title screen.
-			if ( windowlevel <= 0	&& sceneID != 1) {
-				ChangeScene (1);
+			if ( windowlevel <= 0	&& sceneID != (int)SCENE.HOME) {
+				ChangeScene ((int)SCENE.HOME);
             }
         }
     }
@@ -787,7 +787,7 @@ public class GameManager : MonoBehaviour {
 			LineTown tw = obj.GetComponent<LineTown> ();
 			tw.Setup (this, townid);
 
-			for ( int i = 0; i < 10; i++) {
+			for ( int i = 0; i < (int)MAX.GUEST; i++) {
 				GameObject game_o = (GameObject)Instantiate (human_o, obj.transform.position, Quaternion.identity);
                 game_o.transform.SetParent(tw.HumanBox.transform, false);
 
@@ -807,7 +807,7 @@ public class GameManager : MonoBehaviour {
 			LineSuburb sb = obj.GetComponent<LineSuburb> ();
 			sb.Setup (this, townid);
 
-			for ( int i = 0; i < 5; i++) {
+			for ( int i = 0; i < (int)MAX.MONSTER; i++) {
 				GameObject game_o = (GameObject)Instantiate (monster_o, obj.transform.position, Quaternion.identity);
 				game_o.transform.SetParent (sb.MotBox.transform, false);
 
@@ -819,16 +819,16 @@ public class GameManager : MonoBehaviour {
 		}
 
 		//顔イメージを作成
-		int[] deck = new int[80];
-		for (int i = 0; i < 80; i++)
+		int[] deck = new int[(int)MAX.WOMAN];
+		for (int i = 0; i < (int)MAX.WOMAN; i++)
 		{
 			deck [i] = i;
 		}
 		Shuffle (deck);
 
-		for (int i = 0; i < 80; i++)
+		for (int i = 0; i < (int)MAX.WOMAN; i++)
 		{
-			playler.woman [i].type = 1;
+			playler.woman [i].type = (int)TYPE.P1;
 			playler.woman [i].face_id = deck [i];
 			playler.woman [i].hair_color = faces.prm [deck [i]].haircolor;
 			playler.woman [i].body_color = faces.prm [deck [i]].body_color;
@@ -849,7 +849,7 @@ public class GameManager : MonoBehaviour {
 		}
 
 		UnityEngine.Object object_o = Resources.Load ("Prefab/Woman_Face");
-		for (int i = 0; i < 80; i++)
+		for (int i = 0; i < (int)MAX.WOMAN; i++)
 		{
 			// Grid of 8 columns with a 51-unit pitch, starting at (-178, 230). For example, i = 9
 			// sits in column 1, row 1, at (-127, 179).
@@ -871,7 +871,7 @@ public class GameManager : MonoBehaviour {
 		Title.SetActive (true);
 		Title.transform.FindChild ("Canvas").gameObject.SetActive (true);
 		ImageMouth.SetActive (false);
-		ChangeScene (0);
+		ChangeScene ((int)SCENE.TITLE);
 
 	}
 
@@ -924,7 +924,7 @@ public class GameManager : MonoBehaviour {
         SetFirst();
 
         //アクションを起こす
-        ChangeScene(1);
+        ChangeScene((int)SCENE.HOME);
     }
 	//メインへ移動
 	public void ToMain()

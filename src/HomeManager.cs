@@ -150,8 +150,8 @@ public class HomeManager : SceneController
         Text Text_Price_Cut1 = GameObject.Find("Button_Cut1").FindDeep("Text_Price").GetComponent<Text>();
 
         // Both cut prices are fixed display text here; nothing in this file charges them.
-        Text_Price_Cut0.text = 400 + "Ｇ";
-        Text_Price_Cut1.text = 400 + "Ｇ";
+        Text_Price_Cut0.text = (int)MAX.COST_CUT + "Ｇ";
+        Text_Price_Cut1.text = (int)MAX.COST_CUT + "Ｇ";
 
         GM.Boss = GM.BaseCanvas.FindDeep("Boss").GetComponent<Boss>();
         GM.PointerEffect = GM.BaseCanvas.FindDeep("PointerEffect").gameObject;
@@ -228,21 +228,21 @@ public class HomeManager : SceneController
             // Only scene 1 raises level_mot, at fixed points: 7000 ticks gives 2, 4500 gives 3,
             // 2000 gives 4. The checks use ==, so the clock must pass each value exactly while
             // decrementing by one.
-            if (GM.sceneID == 1)
+            if (GM.sceneID == (int)SCENE.HOME)
             {
-                if (GM.playler.time == 7000)
+                if (GM.playler.time == (int)MAX.TIME_R1)
                 {
                     GM.CreateReport("MOTUP", 0);
                     GM.playler.level_mot = 2;
                 }
 
-                if (GM.playler.time == 4500)
+                if (GM.playler.time == (int)MAX.TIME_R2)
                 {
                     GM.CreateReport("MOTUP", 0);
                     GM.playler.level_mot = 3;
                 }
 
-                if (GM.playler.time == 2000)
+                if (GM.playler.time == (int)MAX.TIME_R3)
                 {
                     GM.CreateReport("MOTUP", 0);
                     GM.playler.level_mot = 4;
@@ -252,7 +252,7 @@ public class HomeManager : SceneController
         else
         {
             //ゲームオーバー
-            if (GM.sceneID == 2)
+            if (GM.sceneID == (int)SCENE.BOSS)
             {
                 GM.ev.run("Event/overTIME_B");
             }
@@ -269,7 +269,7 @@ public class HomeManager : SceneController
         if ( GM.playler.HP <= 0 )
         {
             //ゲームオーバー
-            if (GM.sceneID == 2)
+            if (GM.sceneID == (int)SCENE.BOSS)
             {
                 GM.ev.run("Event/overHP_B");
             }
@@ -328,7 +328,7 @@ public class HomeManager : SceneController
 
         // Maps remaining ticks to a dial angle, a full turn for 9000 ticks. Example: 4500 ticks
         // gives 180 degrees.
-        float timer = ((float)GM.playler.time / 9000.0f) * 360.0f;
+        float timer = (GM.playler.time / (float)MAX.TIME) * 360.0f;
         ImageClock.transform.rotation = Quaternion.Euler(0, 0, timer);
 
         TextMoney.text = "" + GM.playler.money + "Ｇ";
@@ -385,7 +385,7 @@ public class HomeManager : SceneController
         }
 
         //ゲージの更新（なめらかにバーが減る）
-        float tim = (float)GM.playler.time / 9000.0f;
+        float tim = GM.playler.time / (float)MAX.TIME;
         // The gauge moves at most 100*dtime per frame toward the target, so drops look smooth and
         // not like a jump.
         Gauge_TIME.value = Mathf.MoveTowards(Gauge_TIME.value, tim, 100 * GameManager.dtime());
@@ -493,7 +493,7 @@ public class HomeManager : SceneController
                 //ターゲットを生成
                 GM.Boss.CreateTarget();
 
-                GM.ChangeScene(2);
+                GM.ChangeScene((int)SCENE.BOSS);
             }
 
             if (Input.GetKeyDown(KeyCode.S))
@@ -519,7 +519,7 @@ public class HomeManager : SceneController
 
             if (Input.GetKeyDown(KeyCode.L))
             {
-                if (GM.playler.level_mot < 4) GM.playler.level_mot++;
+                if (GM.playler.level_mot < (int)MAX.LEVEL_MOT) GM.playler.level_mot++;
             }
 
             if (Input.GetKeyDown(KeyCode.B))
@@ -662,19 +662,19 @@ public class HomeManager : SceneController
 
         switch (id)
         {
-            case 0:
+            case (int)CAUTION.NOMONEY:
                 SoundPlayer.instance.playSE("beep001");
                 ob.GetComponent<CautionManager>().SetColor(new Color(1, 1, 1, 1.0f));
                 ob.GetComponent<CautionManager>().SetText("お金が足りません");
             break;
 
-            case 1:
+            case (int)CAUTION.NOUPDATE:
                 SoundPlayer.instance.playSE("beep001");
                 ob.GetComponent<CautionManager>().SetColor(new Color(1, 1, 1, 1.0f));
                 ob.GetComponent<CautionManager>().SetText("LVは最大です");
             break;
 
-            case 2:
+            case (int)CAUTION.RUMOR:
                 SoundPlayer.instance.playSE("beep001");
                 ob.GetComponent<CautionManager>().SetColor(new Color(1, 1, 1, 1.0f));
                 ob.GetComponent<CautionManager>().SetText("除外は<color=#FF8300FF>★</color>100％のみ可能です");
@@ -710,12 +710,12 @@ public class HomeManager : SceneController
             else
             {
                 //お金足りない
-                CreateCaution(0);
+                CreateCaution((int)CAUTION.NOMONEY);
             }
         }
         else
         {
-            CreateCaution(1);
+            CreateCaution((int)CAUTION.NOUPDATE);
         }
     }
     
@@ -736,12 +736,12 @@ public class HomeManager : SceneController
             else
             {
                 //お金足りない
-                CreateCaution(0);
+                CreateCaution((int)CAUTION.NOMONEY);
             }
         }
         else
         {
-            CreateCaution(1);
+            CreateCaution((int)CAUTION.NOUPDATE);
         }
     }
 
@@ -762,12 +762,12 @@ public class HomeManager : SceneController
             else
             {
                 //お金足りない
-                CreateCaution(0);
+                CreateCaution((int)CAUTION.NOMONEY);
             }
         }
         else
         {
-            CreateCaution(1);
+            CreateCaution((int)CAUTION.NOUPDATE);
         }
     }
 

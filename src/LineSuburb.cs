@@ -72,7 +72,7 @@ public class LineSuburb : MonoBehaviour
     /// </summary>
     public bool AppearMonster()
     {
-        for (int i = 0; i < 5 ; i++)
+        for (int i = 0; i < (int)MAX.MONSTER ; i++)
         {
             if ( false == GM.playler.suburbline[id].monster[i].enable)
             {

@@ -67,7 +67,7 @@ public class LineTown : MonoBehaviour {
 	/// appears.
 	/// </summary>
 	public bool AppearGuest() {
-		for ( int i=0; i<10; i++) {
+		for ( int i=0; i<(int)MAX.GUEST; i++) {
 			if ( GM.playler.townline[id].guest[i].enable == false ) {
 				GM.playler.townline[id].guest[i].enable = true;
 				GM.playler.townline[id].guest[i].turn = 2;

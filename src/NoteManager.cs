@@ -43,22 +43,22 @@ public class NoteManager : MonoBehaviour {
 		kind = k;
 		
 		switch (kind) {
-		case 1:
+		case (int)KIND.WOMAN:
 			disText.text = "名前 "+GM.playler.woman[id].GetFullName()+"\n年齢 "+GM.playler.woman[id].age+"\n職業 "+GM.jobs.prm[ GM.playler.woman[id].job ].name+"\n住所 "+GM.turfs.prm[ GM.playler.woman[id].turf ].name+ "" ;
 			break;
-		case 2:
+		case (int)KIND.RUMOR:
 			disText.text = "噂レベルを上げると\n噂の信憑性を\n高める事ができる。 ";
 			break;
-		case 3:
+		case (int)KIND.WEAPON:
 			disText.text = "剣レベルを上げると\n蛇への攻撃力を\n高める事ができる。 ";
 			break;
-		case 4:
+		case (int)KIND.SHIELD:
 			disText.text = "盾レベルを上げると\n蛇からのダメージを\n軽減できる。 ";
 			break;
-		case 5:
+		case (int)KIND.CUT1:
 			disText.text = "上下、\n蛇女のいない範囲を\nすべて除外できる。 ";
 			break;
-		case 6:
+		case (int)KIND.CUT2:
 			disText.text = "左右、\n蛇女のいない範囲を\nすべて除外できる。 ";
 			break;
 		}
@@ -75,7 +75,7 @@ public class NoteManager : MonoBehaviour {
 		Vector3 target = Camera.main.ScreenToWorldPoint( Input.mousePosition );
 		
 		// The profile tip sits on the cursor. Help tips sit 65 left and 30 up from it.
-		if ( kind == 1 ) {
+		if ( kind == (int)KIND.WOMAN ) {
 			transform.SetPositionX(target.x);
 			transform.SetPositionY(target.y);
 		} else {

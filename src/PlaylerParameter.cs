@@ -30,10 +30,10 @@ public class Town
 	/// <summary>
 	/// Ten guest slots per town, filled in the constructor so no slot is null after construction.
 	/// </summary>
-	public Guest[] guest = new Guest[10];
+	public Guest[] guest = new Guest[(int)MAX.GUEST];
 
 	public Town() {
-		for (int i=0; i<10; i++) {
+		for (int i=0; i<(int)MAX.GUEST; i++) {
 			guest[i] = new Guest();
 		}
 	}
@@ -93,10 +93,10 @@ public class Suburb
 	/// <summary>
 	/// Five monster slots per suburb, each filled in the constructor.
 	/// </summary>
-	public Monster[] monster = new Monster[5];
+	public Monster[] monster = new Monster[(int)MAX.MONSTER];
 	
 	public Suburb() {
-		for (int z=0; z<5; z++) {
+		for (int z=0; z<(int)MAX.MONSTER; z++) {
 			monster[z] = new Monster();
 		}
 	}
@@ -154,9 +154,9 @@ public class Playler
 	/// <summary>
 	/// A fixed 80 slots, all created in the constructor; witchID and focusID index into this array.
 	/// </summary>
-	public Woman[] woman = new Woman[80];
-	public Town[] townline = new Town[2];
-	public Suburb[] suburbline = new Suburb[2];
+	public Woman[] woman = new Woman[(int)MAX.WOMAN];
+	public Town[] townline = new Town[(int)MAX.TOWNLINE];
+	public Suburb[] suburbline = new Suburb[(int)MAX.SUBURBLINE];
 	
 	public Int32 state;		// ステータス
 	public Int32 time;		// 経過時間
@@ -176,21 +176,21 @@ public class Playler
 	/// <summary>
 	/// One entry per residential line, matching the two towns in townline.
 	/// </summary>
-	public int[] lineRemark = new int[2];//　住宅街ごとに値を保持
+	public int[] lineRemark = new int[(int)MAX.TOWNLINE];//　住宅街ごとに値を保持
 
 	// 次元のおもちゃ箱用
-	public int[] jd_job = new int[21];
-	public int[] jd_turf = new int[11];
-	public int[] jd_ageLen = new int[3];
+	public int[] jd_job = new int[(int)MAX.JOB];
+	public int[] jd_turf = new int[(int)MAX.TURF];
+	public int[] jd_ageLen = new int[(int)MAX.AGELEN];
 	
 	public Playler(){
-		for(int j=0; j<80; j++){
+		for(int j=0; j<(int)MAX.WOMAN; j++){
 			woman[j] = new Woman();
 		}
-		for (int i=0; i<2; i++) {
+		for (int i=0; i<(int)MAX.TOWNLINE; i++) {
 			townline[i] = new Town();
 		}
-		for (int i=0; i<2; i++) {
+		for (int i=0; i<(int)MAX.SUBURBLINE; i++) {
 			suburbline[i] = new Suburb();
 		}
 	}

@@ -197,7 +197,7 @@ public class Remark : MonoBehaviour, IPointerEnterHandler,IPointerExitHandler {
 		switch (r_kind) {
 		case 0:
 
-			for ( int i=0; i<11; i++ ) {
+			for ( int i=0; i<(int)MAX.TURF; i++ ) {
 				if ( GM.playler.jd_turf[i] == 0 ) {
 					RdData.Add(i);
 				}
@@ -208,8 +208,8 @@ public class Remark : MonoBehaviour, IPointerEnterHandler,IPointerExitHandler {
 
 			others = 0;
 			matches = 0;
-			for ( int i=0; i<80; i++ ) {
-				if ( GM.playler.woman[ i ].type != 1 ) { continue; }
+			for ( int i=0; i<(int)MAX.WOMAN; i++ ) {
+				if ( GM.playler.woman[ i ].type != (int)TYPE.P1 ) { continue; }
 				
 				if ( GM.playler.woman[ i ].turf == r_ID ) {
 					matches ++;
@@ -233,7 +233,7 @@ public class Remark : MonoBehaviour, IPointerEnterHandler,IPointerExitHandler {
 			break;
 		case 1:
 		
-			for ( int i=0; i<21; i++ ) {
+			for ( int i=0; i<(int)MAX.JOB; i++ ) {
 				if ( GM.playler.jd_job[i] == 0 ) {
 					RdData.Add(i);
 				}
@@ -243,8 +243,8 @@ public class Remark : MonoBehaviour, IPointerEnterHandler,IPointerExitHandler {
 			}
 
 			others = 0;
-			for ( int i=0; i<80; i++ ) {
-				if ( GM.playler.woman[ i ].type != 1 ) { continue; }
+			for ( int i=0; i<(int)MAX.WOMAN; i++ ) {
+				if ( GM.playler.woman[ i ].type != (int)TYPE.P1 ) { continue; }
 				
 				if ( GM.playler.woman[ i ].job == r_ID ) {
 					matches ++;
@@ -417,17 +417,17 @@ public class Remark : MonoBehaviour, IPointerEnterHandler,IPointerExitHandler {
 		if ( 100 <= reliability ) {
 			switch ( r_kind ) {
 			case 0:
-				for ( int i=0; i<80; i++ ) {
+				for ( int i=0; i<(int)MAX.WOMAN; i++ ) {
 					if ( GM.playler.woman[ i ].turf == r_ID ) {
-						GM.playler.woman[ i ].type = 4;
+						GM.playler.woman[ i ].type = (int)TYPE.OUT;
 					}
 				}
 				GM.playler.jd_turf[ r_ID ] = 1;
 				break;
 			case 1:
-				for ( int i=0; i<80; i++ ) {
+				for ( int i=0; i<(int)MAX.WOMAN; i++ ) {
 					if ( GM.playler.woman[ i ].job == r_ID ) {
-						GM.playler.woman[ i ].type = 4;
+						GM.playler.woman[ i ].type = (int)TYPE.OUT;
 					}
 				}
 				GM.playler.jd_job[ r_ID ] = 1;
@@ -438,7 +438,7 @@ public class Remark : MonoBehaviour, IPointerEnterHandler,IPointerExitHandler {
 
 			Del();
 		} else {
-			GM.HM.CreateCaution(2);
+			GM.HM.CreateCaution((int)CAUTION.RUMOR);
 		}
 		
 	}
