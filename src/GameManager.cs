@@ -122,7 +122,7 @@ public class GameManager : MonoBehaviour {
 		playler.time		= (int)MAX.TIME;
 
         //座標の初期化
-        playler.state = 0;
+        playler.state = (int)STATE.NONE;
 
 		for (int i = 0; i < (int)MAX.TOWNLINE; i++)
         {
@@ -319,16 +319,16 @@ public class GameManager : MonoBehaviour {
         }
         else
         {
-			ID = UnityEngine.Random.Range (100, 999);
+			ID = UnityEngine.Random.Range (100, (int)MAX.FNAME);
         }
 
         if (ID < 0)
         {
             ID = 0;
         }
-        if (999 < ID)
+        if ((int)MAX.FNAME < ID)
         {
-            ID = 999;
+            ID = (int)MAX.FNAME;
         }
 
         return FnameList [ID];
@@ -352,15 +352,15 @@ public class GameManager : MonoBehaviour {
         }
         else
         {
-			ID = UnityEngine.Random.Range (100, 999);
+			ID = UnityEngine.Random.Range (100, (int)MAX.SNAME);
         }
         if (ID < 0)
         {
             ID = 0;
         }
-        if (999 < ID)
+        if ((int)MAX.SNAME < ID)
         {
-            ID = 999;
+            ID = (int)MAX.SNAME;
         }
 
         return SnameList [ID];
