@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The round's jobs, played through the scene's own objects and buttons.</summary>
+/// <summary>The round, played through the scene's own objects and buttons.</summary>
 public class RoundTests : SceneTest
 {
 	void AssertInRound()

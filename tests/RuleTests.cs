@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The rules that the round's jobs rest on.</summary>
+/// <summary>The rules that the round rests on.</summary>
 public class RuleTests : SceneTest
 {
 	class Table : MasterTableBase<jobsMaster> { }
